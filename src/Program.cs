@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Net;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace Starter {
     class Program {
@@ -55,6 +56,7 @@ namespace Starter {
             Console.WriteLine("Bye!"); 
         }
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         static void openServer(string[] args) {
             HawkServ_.Gui.Program.Main(args);
         }
