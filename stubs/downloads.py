@@ -4,7 +4,7 @@ import functools, http.server, os, sys
 
 class Handler(http.server.SimpleHTTPRequestHandler):
     def translate_path(self, path):
-        return os.path.join(self.directory, os.path.basename(path.split("?")[0]))
+        return os.path.join(self.directory, os.path.basename(path))
 
 handler = functools.partial(Handler, directory=sys.argv[2])
 http.server.HTTPServer(("127.0.0.1", int(sys.argv[1])), handler).serve_forever()
