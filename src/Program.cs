@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 namespace Starter {
     class Program {
         static WebClient Client = new WebClient();
-        static string url = "http://downloads.example/server/";
+        static string url = "https://downloads.example/server/";
         static bool hawkserv = false; static bool mysql = false; static bool irc = false;
         static void Main(string[] args) {
             int tries = 0;

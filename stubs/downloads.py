@@ -1,10 +1,20 @@
-# Stand-in for the launcher's download server: serves the files of FOLDER by file name on 127.0.0.1:PORT.
-# Usage: python3 stubs/downloads.py PORT FOLDER
-import functools, http.server, os, sys
+# Stand-in for the launcher's download server: a proxy on 127.0.0.1:PORT that answers CONNECT with TLS
+# (certificate and key in PEM), then serves the files of FOLDER by file name.
+# Usage: python3 stubs/downloads.py PORT FOLDER PEM
+import functools, http.server, os, ssl, sys
 
 class Handler(http.server.SimpleHTTPRequestHandler):
     def translate_path(self, path):
         return os.path.join(self.directory, os.path.basename(path))
 
+class Proxy(http.server.BaseHTTPRequestHandler):
+    def do_CONNECT(self):
+        self.send_response(200)
+        self.end_headers()
+        handler(context.wrap_socket(self.connection, server_side=True), self.client_address, self.server)
+        self.close_connection = True
+
+context = ssl.create_default_context(ssl.Purpose.CLIENT_AUTH)
+context.load_cert_chain(sys.argv[3])
 handler = functools.partial(Handler, directory=sys.argv[2])
-http.server.HTTPServer(("127.0.0.1", int(sys.argv[1])), handler).serve_forever()
+http.server.HTTPServer(("127.0.0.1", int(sys.argv[1])), Proxy).serve_forever()
